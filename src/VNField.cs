@@ -1,0 +1,6 @@
+namespace VNDBUtils
+{
+    public class VNField
+    {
+    }
+}

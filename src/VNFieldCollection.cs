@@ -1,0 +1,19 @@
+using MqDBTools404;
+
+namespace VNDBUtils
+{
+    public class VNFieldCollection
+    {
+        CMqFieldCollection m_mqFieldCol;
+
+        public VNFieldCollection(CMqFieldCollection oMqFieldCol)
+        {
+            m_mqFieldCol = oMqFieldCol;
+        }
+
+        public CMqFieldCollection MqFields
+        {
+            get { return m_mqFieldCol; }
+        }
+    }
+}
