@@ -70,6 +70,7 @@ namespace VNDBUtils
                     if (sColumn != null)
                     {
                         oRow[sColumn] = value;
+                        bSuccess = true;
                     }
                 }
 
@@ -79,6 +80,21 @@ namespace VNDBUtils
             {
                 MqUtilsNET.MqEventLog.LogError(ex);
                 return false;
+            }
+        }
+
+        private String GetRowColumnName(int iFldID)
+        {
+            try
+            {
+                String sColumn = null;
+                m_oSQLFlds.TryGetValue(iFldID, out sColumn);
+                return sColumn;
+            }
+            catch (Exception ex)
+            {
+                MqUtilsNET.MqEventLog.LogError(ex);
+                return null;
             }
         }
     }

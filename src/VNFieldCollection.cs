@@ -1,3 +1,4 @@
+using System;
 using MqDBTools404;
 
 namespace VNDBUtils
@@ -14,6 +15,16 @@ namespace VNDBUtils
         public CMqFieldCollection MqFields
         {
             get { return m_mqFieldCol; }
+        }
+
+        public CMqField GetFieldByGID(String sGID)
+        {
+            foreach (CMqField oField in m_mqFieldCol)
+            {
+                if (oField.GID == sGID)
+                    return oField;
+            }
+            return null;
         }
     }
 }
