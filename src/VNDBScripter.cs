@@ -149,13 +149,13 @@ namespace VNDBUtils
                                     sSingleLine = sSQL.Substring(iStart - 1, iEnd - iStart);
                                 else
                                     sSingleLine = sSQL.Substring(iStart - 1);
-                                bAllOK = ExecuteSQL(sSingleLine, oSQLSvr);
+                                bAllOK = ExecuteSQL(sSingleLine, oSQLSvr) && bAllOK;
                                 iStart = iEnd;
                             }
                         }
                         else
                         {
-                            bAllOK = ExecuteSQL(sSQL, oSQLSvr);
+                            bAllOK = ExecuteSQL(sSQL, oSQLSvr) && bAllOK;
                         }
 
                     }

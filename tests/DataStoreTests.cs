@@ -17,20 +17,21 @@ namespace VNDBUtils.Tests
 
         public ScriptedDBs()
         {
-            WriteDB(sDBA, "Alice", "Bob", "Carol");
-            WriteDB(sDBB, "Dave", "Erin");
+            WriteDB(sFolder, sDBA, "Alice", "Bob", "Carol");
+            WriteDB(sFolder, sDBB, "Dave", "Erin");
             bCreated = new VNDBScripter().CreateDBsFromFolder(sFolder, "localhost");
         }
 
-        private void WriteDB(String sDBName, params String[] aNames)
+        public String WriteDB(String sParent, String sDBName, params String[] aNames)
         {
-            String sDir = Path.Combine(sFolder, sDBName);
+            String sDir = Path.Combine(sParent, sDBName);
             Directory.CreateDirectory(Path.Combine(sDir, "Schema"));
             Directory.CreateDirectory(Path.Combine(sDir, "Data"));
             File.WriteAllText(Path.Combine(sDir, "DBInfo.ini"), "[DBInfo]\nName=" + sDBName + "\n");
             File.WriteAllText(Path.Combine(sDir, "Schema", "tblDts.sql"), "CREATE TABLE [dbo].[tblDts] ([ID] int NOT NULL, [Name] nvarchar(50) NOT NULL)");
             File.WriteAllText(Path.Combine(sDir, "Data", "tblDts.sql"),
                 String.Concat(aNames.Select((sName, i) => "INSERT [dbo].[tblDts] ([ID], [Name]) VALUES (" + (i + 1) + ", N'" + sName + "')\r\n")));
+            return sDir;
         }
 
         public VNDataStore Store(String sDBName)
@@ -70,6 +71,21 @@ namespace VNDBUtils.Tests
             Directory.CreateDirectory(Path.Combine(sNoINI, "NoDBInfo"));
             Assert.False(new VNDBScripter().CreateDBsFromFolder(sNoINI, "localhost"));
             Assert.False(new VNDBScripter().CreateDBsFromFolder(m_oDBs.sFolder, "localhost"));
+        }
+
+        [Fact]
+        public void CreateDBsFromFolder_IsFalseWhenAnEarlierScriptFailsAndALaterOneWorks()
+        {
+            // the data file's first insert fails, its second works
+            String sData = m_oDBs.WriteDB(Directory.CreateTempSubdirectory().FullName, "VNTestC" + Guid.NewGuid().ToString("N"), "Alice");
+            File.WriteAllText(Path.Combine(sData, "Data", "tblDts.sql"), "INSERT [dbo].[tblNone] ([ID]) VALUES (1)\r\nINSERT [dbo].[tblDts] ([ID], [Name]) VALUES (1, N'Alice')\r\n");
+            Assert.False(new VNDBScripter().CreateDBsFromFolder(Path.GetDirectoryName(sData), "localhost"));
+
+            // each schema file fills the other's table, so whichever runs first fails and the last works
+            String sSchema = m_oDBs.WriteDB(Directory.CreateTempSubdirectory().FullName, "VNTestD" + Guid.NewGuid().ToString("N"), "Alice");
+            File.AppendAllText(Path.Combine(sSchema, "Schema", "tblDts.sql"), "; INSERT [dbo].[tblOther] ([ID]) VALUES (1)");
+            File.WriteAllText(Path.Combine(sSchema, "Schema", "tblOther.sql"), "CREATE TABLE [dbo].[tblOther] ([ID] int NOT NULL); INSERT [dbo].[tblDts] ([ID], [Name]) VALUES (0, N'')");
+            Assert.False(new VNDBScripter().CreateDBsFromFolder(Path.GetDirectoryName(sSchema), "localhost"));
         }
 
         [Fact]
