@@ -77,7 +77,7 @@ namespace VNDBUtils.Tests
         public void CreateDBsFromFolder_IsFalseWhenAnEarlierScriptFailsAndALaterOneWorks()
         {
             // the data file's first insert fails, its second works
-            String sData = m_oDBs.WriteDB(Directory.CreateTempSubdirectory().FullName, "VNTestC" + Guid.NewGuid().ToString("N"), "Alice");
+            String sData = m_oDBs.WriteDB(Directory.CreateTempSubdirectory().FullName, "VNTestC" + Guid.NewGuid().ToString("N"));
             File.WriteAllText(Path.Combine(sData, "Data", "tblDts.sql"), "INSERT [dbo].[tblNone] ([ID]) VALUES (1)\r\nINSERT [dbo].[tblDts] ([ID], [Name]) VALUES (1, N'Alice')\r\n");
             Assert.False(new VNDBScripter().CreateDBsFromFolder(Path.GetDirectoryName(sData), "localhost"));
 
