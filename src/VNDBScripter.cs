@@ -63,7 +63,7 @@ namespace VNDBUtils
 
                             string sSQL = "SELECT COUNT(*) FROM sys.databases WHERE Name='" + sDBName.Replace("'", "''") + "'";
                             string sOneResultMsg = null;
-                            if (((int)(oMqSQLServer.RunStoredProcedureOneResult(ref sSQL, ref sOneResultMsg))) == 0) //not found, OK to create DB
+                            if ((int)oMqSQLServer.RunStoredProcedureOneResult(ref sSQL, ref sOneResultMsg) == 0) //not found, OK to create DB
                             {
                                 MqUtilsNET.MqEventLog.LogInformation("Creating Database " + sDBName);
 
